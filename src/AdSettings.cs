@@ -83,6 +83,7 @@ public class AdSettings : MonoBehaviour{
     }
 
 	internal static void HideBannerAd(){
+		MyADMobScript.HideBanner();
 	}
 
 	#region RewardedVideo

@@ -137,6 +137,7 @@ public class OpenIABTest : MonoBehaviour
 	private void purchaseFailedEvent(int errorCode, string errorMessage)
 	{
 		Debug.Log("purchaseFailedEvent: " + errorMessage);
+		InAppController.instance.OnPurchaseFailed(errorMessage);
 		
 		_label = "Purchase Failed: " + errorMessage;
 	}
