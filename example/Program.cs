@@ -17,7 +17,7 @@ public static class Program {
 	}
 
 	// The "Main Menu" scene's objects, as the game has them.
-	public static GameObject LoadMainMenu () {
+	public static void LoadMainMenu () {
 		Application.loadedLevelName = "Main Menu";
 		Application.loadedLevel = 0;
 		GameObject gameObject = new GameObject ();
@@ -26,7 +26,6 @@ public static class Program {
 		gameObject.AddComponent<AdSettings> ();
 		gameObject.AddComponent<InAppController> ();
 		gameObject.AddComponent<OpenIABTest> ();
-		return gameObject;
 	}
 
 	static void Press (string button) {

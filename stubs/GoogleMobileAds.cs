@@ -5,8 +5,7 @@ using UnityEngine;
 namespace GoogleMobileAds.Api {
 
 	public enum AdPosition {
-		Top,
-		Bottom
+		Top
 	}
 
 	public class AdSize {
