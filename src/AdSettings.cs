@@ -32,7 +32,11 @@ public class AdSettings : MonoBehaviour{
         }
 
         //Initialize ad networks
+#if UNITY_IOS
+        MyADMobScript.Initialize(admobInterstialIDIOS, admobBannerIDIOS);
+#else
         MyADMobScript.Initialize(admobInterstialIDAndroid, admobBannerIDAndroid);
+#endif
         ChartboostSDK.Chartboost.cacheRewardedVideo(ChartboostSDK.CBLocation.Default);
         ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.Default);
 
