@@ -12,7 +12,7 @@ public class AdSettings : MonoBehaviour{
     static string admobBannerIDIOS = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 
     //Alternates between the ad networks
-    static int random = 0;
+    static int adNetworkIndex = 0;
 
 	//Singleton instance
 	internal static AdSettings instance;
@@ -54,9 +54,9 @@ public class AdSettings : MonoBehaviour{
 	}
 
 	public static void ShowInterstial(){
-        random = (random + 1) % 2;
-        Debug.Log("hackyhack:ads_random = " + random);
-		ShowInterstial(AdSettings.adNetworks[random]);
+        adNetworkIndex = (adNetworkIndex + 1) % 2;
+        Debug.Log("hackyhack:ads_random = " + adNetworkIndex);
+		ShowInterstial(AdSettings.adNetworks[adNetworkIndex]);
 	}
 
     public static void ShowBanner()
