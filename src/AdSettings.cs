@@ -54,7 +54,7 @@ public class AdSettings : MonoBehaviour{
 	}
 
 	public static void ShowInterstial(){
-        adNetworkIndex = (adNetworkIndex + 1) % 2;
+        adNetworkIndex = (adNetworkIndex + 1) % adNetworks.Length;
         Debug.Log("hackyhack:ads_random = " + adNetworkIndex);
 		ShowInterstial(AdSettings.adNetworks[adNetworkIndex]);
 	}
